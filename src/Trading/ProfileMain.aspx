@@ -1,0 +1,2 @@
+<%@ Page Language="C#" Inherits="ProfileMain" %>
+<!-- #include virtual="~/UserControls/ProfileMain.inc" -->
