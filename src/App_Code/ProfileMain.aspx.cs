@@ -93,6 +93,7 @@ public partial class ProfileMain : FT.BasePage
                         {
                             FT.SessionManager.GetLoggedinUser.ProfileList = FT.SessionManager.GetLoggedinUser.GetProfileList();
                             LoadProfiles();
+                            ValidateMaxProfiles(iMaxProfiles);
                         }
                         else
                         {
@@ -149,6 +150,10 @@ public partial class ProfileMain : FT.BasePage
         if (grdProfileMain.Rows.Count >= iMaxProfiles)
         {
             btnAddNewProf.Enabled = false;
+        }
+        else
+        {
+            btnAddNewProf.Enabled = true;
         }
     }
 
