@@ -80,11 +80,14 @@ namespace FT.TradingBL
         //the default profile: its id at [0], its name at [1]
         public string[] DefaultProfile()
         {
-            foreach (DataRow drProfile in dtProfileList.Rows)
+            if (dtProfileList != null)
             {
-                if (Convert.ToInt32(drProfile["IsDefault"]) == 1)
+                foreach (DataRow drProfile in dtProfileList.Rows)
                 {
-                    return new string[] { drProfile["ProfileId"].ToString(), drProfile["ProfileName"].ToString() };
+                    if (Convert.ToInt32(drProfile["IsDefault"]) == 1)
+                    {
+                        return new string[] { drProfile["ProfileId"].ToString(), drProfile["ProfileName"].ToString() };
+                    }
                 }
             }
             return new string[] { string.Empty, string.Empty };
