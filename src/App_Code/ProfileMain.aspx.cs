@@ -76,7 +76,7 @@ public partial class ProfileMain : FT.BasePage
                 {
                     if (Request.QueryString["loadMkt"] != null)
                     {
-                        string strMktFlag = Request.QueryString["loadMkt"].ToString();
+                        string strMktFlag = Request.QueryString["loadMkt"];
                         if(strMktFlag.Trim()=="1")
                         { 
                             ReloadMarketWatch();
@@ -130,7 +130,7 @@ public partial class ProfileMain : FT.BasePage
                     strRow[0] = drProfile["ProfileName"].ToString();
                     strRow[1] = drProfile["ProfileId"].ToString();
                     strRow[2] = drProfile["TemplateName"].ToString();
-                    dtProfile.Rows.Add((object[])strRow);
+                    dtProfile.Rows.Add(strRow);
                 }
             }
             if (dtProfile == null && IsMobileRequest)
