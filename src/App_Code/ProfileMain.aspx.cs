@@ -85,10 +85,10 @@ public partial class ProfileMain : FT.BasePage
                     
                     if(Request.QueryString["Mode"] == "D")
                     {
-                        FT.TradingBL.Profile p = new FT.TradingBL.Profile();
-                        p.UserCode = objUser.UserCode;
-                        p.ProfileId = Request.QueryString["PId"].ToString();
-                        int iRet = p.Remove(objUser.UserInfo.OCProfileDBConString);
+                        FT.TradingBL.Profile objProfile = new FT.TradingBL.Profile();
+                        objProfile.UserCode = objUser.UserCode;
+                        objProfile.ProfileId = Request.QueryString["PId"].ToString();
+                        int iRet = objProfile.Remove(objUser.UserInfo.OCProfileDBConString);
                         if (iRet == 0)
                         {
                             FT.SessionManager.GetLoggedinUser.ProfileList = FT.SessionManager.GetLoggedinUser.GetProfileList();
@@ -257,15 +257,13 @@ public partial class ProfileMain : FT.BasePage
                 }
                 if (IsMobileRequest)
                 {
-                    string strUrl = "";
                     string strPId = e.Row.Cells[1].Text;
                     strProfName = e.Row.Cells[0].Text;
 
                     HyperLink lnkProfile = new HyperLink();
                     lnkProfile.Text = e.Row.Cells[0].Text;
                     lnkProfile.CssClass = "lnkTxt";
-                    strUrl = "~/LBS/MarketWatchM.aspx?PId=" + strPId + "&PName=" + strProfName;
-                    lnkProfile.NavigateUrl = strUrl;
+                    lnkProfile.NavigateUrl = "~/LBS/MarketWatchM.aspx?PId=" + strPId + "&PName=" + strProfName;
                     e.Row.Cells[0].Controls.Add(lnkProfile);
 
                     HyperLink lnkRemove = new HyperLink();
